@@ -12,7 +12,6 @@ using Syncfusion.Windows.Forms.Grid.Grouping;
 using Syncfusion.Windows.Forms.Grid;
 using Com.CalvaZa.RemotePayment.PluginInterface;
 using Com.CalvaZa.RemotePayment.Properties;
-using Com.CalvaZa.Windows.Forms.Utilities;
 using System.Globalization;
 using System.Threading;
 

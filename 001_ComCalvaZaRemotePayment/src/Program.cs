@@ -1299,7 +1299,7 @@ namespace Com.CalvaZa.RemotePayment
 			if (countries != null && countries.Length > 0)
 			{
 				//Check out the mode
-				if (ui.DataMode == WeekCountryMode.Week)
+				if (ui.DataMode == GetDataMode.ByWeek)
 				{
 					GetChecks(ui.GetSelectedWeek(), countries);
 				}

@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Com.CalvaZa.RemotePayment.Properties;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Com.CalvaZa.RemotePayment.Tests
+{
+	/// <summary>
+	/// Starts the server stand-in on a free loopback port, then the program through its own entry
+	/// point on one STA thread, and drives its windows from the test thread as a user would.
+	/// </summary>
+	public class Driver : IDisposable
+	{
+		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+		static Thread uiThread;
+		Process server;
+		ManualResetEvent ended = new ManualResetEvent(true);
+		public Exception Crash;
+		public readonly string Uri;
+		public readonly string WorkDir;
+		public readonly string BinDir = AppDomain.CurrentDomain.BaseDirectory;
+
+		public Driver(bool startServer = true)
+		{
+			if (uiThread == null)
+			{
+				uiThread = new Thread(() => { foreach (Action a in queue.GetConsumingEnumerable()) a(); });
+				uiThread.SetApartmentState(ApartmentState.STA);
+				uiThread.IsBackground = true;
+				uiThread.Start();
+			}
+			WorkDir = Path.Combine(Path.GetTempPath(), "rp-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(WorkDir);
+			Environment.CurrentDirectory = WorkDir;
+			int port = FreePort();
+			Uri = "http://localhost:" + port + "/RemotePaymentService.rem";
+			if (startServer)
+			{
+				StartServer(port);
+			}
+			//Settings as a user leaves them after the first run
+			Settings.Default.ConnectionStringDemo = Uri;
+			Settings.Default.ConnectionStringLive = Uri;
+			Settings.Default.LiveModeActive = false;
+			Settings.Default.ShowLocalCurrency = true;
+			Settings.Default.CheckReportId = "ExampleCheck";
+			Settings.Default.StartCheck = 1000;
+			Settings.Default.DefaultUICulture = "";
+		}
+
+		static int FreePort()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		void StartServer(int port)
+		{
+			string exe = Path.Combine(BinDir, "..", "..", "..", "stubs", "RemotePaymentServer", "bin", "Debug", "RemotePaymentServer.exe");
+			server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port)
+			{
+				UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.GetDirectoryName(exe)
+			});
+			server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (ServerLog) ServerLog.AppendLine(e.Data); };
+			server.BeginOutputReadLine();
+			Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, "the server to listen");
+		}
+
+		public readonly System.Text.StringBuilder ServerLog = new System.Text.StringBuilder();
+
+		/// <summary>
+		/// Starts the program as the user does, through Main
+		/// </summary>
+		public void Start()
+		{
+			ended.Reset();
+			queue.Add(() =>
+			{
+				try
+				{
+					typeof(Program).Assembly.EntryPoint.Invoke(null, null);
+				}
+				catch (Exception ex)
+				{
+					Crash = ex;
+				}
+				finally
+				{
+					ended.Set();
+				}
+			});
+		}
+
+		public bool Ended(int ms = 20000)
+		{
+			return ended.WaitOne(ms);
+		}
+
+		public static void Until(Func<bool> condition, string what, int ms = 30000)
+		{
+			Stopwatch sw = Stopwatch.StartNew();
+			while (!condition())
+			{
+				if (sw.ElapsedMilliseconds > ms)
+				{
+					throw new TimeoutException("Waited for " + what);
+				}
+				Thread.Sleep(50);
+			}
+		}
+
+		public Form FindForm(string typeName)
+		{
+			try
+			{
+				Form found = null;
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Visible && f.GetType().Name == typeName)
+						found = f;
+				}
+				return found;
+			}
+			catch (InvalidOperationException)
+			{
+				return null;
+			}
+		}
+
+		public Form WaitForm(string typeName)
+		{
+			Form f = null;
+			Until(() => (f = FindForm(typeName)) != null || (ended.WaitOne(0) && Crash != null), typeName);
+			Assert.Null(Crash);
+			return f;
+		}
+
+		/// <summary>
+		/// Waits for the message box, presses the button and returns the box's title and text
+		/// </summary>
+		public string Answer(string button = "OK")
+		{
+			Form box = WaitForm("MessageBoxForm");
+			string text = box.Text + ": " + Field(box, "msgbox_text");
+			foreach (Button b in (Button[])Field(box, "buttons"))
+			{
+				if (b != null && b.Text == button)
+				{
+					box.BeginInvoke((Action)(() => b.PerformClick()));
+					Until(() => !box.Visible, "the message box to close");
+					return text;
+				}
+			}
+			throw new InvalidOperationException("No " + button + " on " + text);
+		}
+
+		public static object Field(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public T On<T>(Control c, Func<T> f)
+		{
+			return (T)c.Invoke(f);
+		}
+
+		/// <summary>
+		/// Does something on the form's thread without waiting, as a click that opens a dialog must
+		/// </summary>
+		public void Do(Control c, Action a)
+		{
+			c.BeginInvoke(a);
+			Thread.Sleep(100);
+		}
+
+		public static Control Find(Control parent, string name)
+		{
+			Control[] found = parent.Controls.Find(name, true);
+			Assert.True(found.Length > 0, name + " on " + parent.Name);
+			return found[0];
+		}
+
+		public void Type(Form f, string name, string text)
+		{
+			On(f, () => Find(f, name).Text = text);
+		}
+
+		public void Click(Form f, string name)
+		{
+			Do(f, () => ((Button)Find(f, name)).PerformClick());
+		}
+
+		/// <summary>
+		/// Logs on with a user of the server's data and waits for the main window
+		/// </summary>
+		public MainForm LogOn(string user = "admin", string password = "admin")
+		{
+			Start();
+			Form logOn = WaitForm("LogOnForm");
+			Type(logOn, "textBoxUserName", user);
+			Type(logOn, "textBoxPassword", password);
+			Click(logOn, "buttonOK");
+			MainForm main = (MainForm)WaitForm("MainForm");
+			Assert.Contains("Demo", Answer());
+			return main;
+		}
+
+		/// <summary>
+		/// Ends the program as a user would: answers what it asks and closes what is open
+		/// </summary>
+		public void Dispose()
+		{
+			Stopwatch sw = Stopwatch.StartNew();
+			while (!ended.WaitOne(200) && sw.ElapsedMilliseconds < 30000)
+			{
+				Form top = null;
+				try
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f.Visible) top = f;
+				}
+				catch (InvalidOperationException) { }
+				if (top != null && top.GetType().Name == "MessageBoxForm")
+				{
+					Button[] buttons = (Button[])Field(top, "buttons");
+					Button yes = Array.Find(buttons, b => b != null && (b.Text == "Yes" || b.Text == "OK"));
+					top.BeginInvoke((Action)(() => yes.PerformClick()));
+				}
+				else if (top != null)
+				{
+					top.BeginInvoke((Action)(() => top.Close()));
+				}
+				Thread.Sleep(300);
+			}
+			if (server != null && !server.HasExited)
+			{
+				server.Kill();
+				server.WaitForExit();
+			}
+			Environment.CurrentDirectory = BinDir;
+		}
+	}
+}

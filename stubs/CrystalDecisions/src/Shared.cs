@@ -1,0 +1,14 @@
+// Stand-in for Crystal Reports: the shared types its engine calls take.
+namespace CrystalDecisions.Shared
+{
+	public class ReportPageRequestContext
+	{
+	}
+
+	public enum PaperOrientation
+	{
+		DefaultPaperOrientation = 0,
+		Portrait = 1,
+		Landscape = 2
+	}
+}

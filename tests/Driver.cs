@@ -139,10 +139,29 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			}
 		}
 
+		public string OpenForms()
+		{
+			string names = "";
+			try
+			{
+				foreach (Form f in Application.OpenForms)
+					names += f.GetType().Name + (f.Visible ? " " : "(hidden) ");
+			}
+			catch (InvalidOperationException) { }
+			return names + (Crash == null ? "" : Crash.ToString());
+		}
+
 		public Form WaitForm(string typeName)
 		{
 			Form f = null;
-			Until(() => (f = FindForm(typeName)) != null || (ended.WaitOne(0) && Crash != null), typeName);
+			try
+			{
+				Until(() => (f = FindForm(typeName)) != null || (ended.WaitOne(0) && Crash != null), typeName);
+			}
+			catch (TimeoutException)
+			{
+				throw new TimeoutException("Waited for " + typeName + "; open: " + OpenForms() + (ended.WaitOne(0) ? " (ended)" : "") + "\nServer: " + ServerLog);
+			}
 			Assert.Null(Crash);
 			return f;
 		}
@@ -158,7 +177,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				if (b != null && b.Text == button)
 				{
-					box.BeginInvoke((Action)(() => b.PerformClick()));
+					Do(box, () => b.PerformClick());
 					Until(() => !box.Visible, "the message box to close");
 					return text;
 				}
@@ -187,7 +206,20 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		/// </summary>
 		public void Do(Control c, Action a)
 		{
-			c.BeginInvoke(a);
+			//As for a real click, an exception goes to the ThreadException handler, and a repaint
+			//after the action lets a modal loop see a DialogResult set by it
+			c.BeginInvoke((Action)(() =>
+			{
+				try
+				{
+					a();
+				}
+				catch (Exception ex)
+				{
+					Application.OnThreadException(ex);
+				}
+				c.FindForm().Invalidate();
+			}));
 			Thread.Sleep(100);
 		}
 
@@ -211,7 +243,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		/// <summary>
 		/// Logs on with a user of the server's data and waits for the main window
 		/// </summary>
-		public MainForm LogOn(string user = "admin", string password = "admin")
+		public MainForm LogOn(string user = "admin", string password = "admin123")
 		{
 			Start();
 			Form logOn = WaitForm("LogOnForm");
@@ -242,7 +274,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				{
 					Button[] buttons = (Button[])Field(top, "buttons");
 					Button yes = Array.Find(buttons, b => b != null && (b.Text == "Yes" || b.Text == "OK"));
-					top.BeginInvoke((Action)(() => yes.PerformClick()));
+					Do(top, () => yes.PerformClick());
 				}
 				else if (top != null)
 				{

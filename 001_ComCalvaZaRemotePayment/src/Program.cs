@@ -230,11 +230,15 @@ namespace Com.CalvaZa.RemotePayment
 
 			//Configure the HTTP channel by setting the server credentials to use
 			//and enabling the user to use the Httpchannel on the client side
+			//Mono's dictionary is read-only and throws on setting: there only LogOnByte carries the credentials
 			IDictionary properties_client = ChannelServices.GetChannelSinkProperties(ws);
-			properties_client["preauthenticate"] = true;
-			properties_client["credentials"] = new NetworkCredential(username, password);
-			properties_client["timeout"] = 6000000;
-			properties_client["useAuthenticatedConnectionSharing"] = true;
+			if (!properties_client.IsReadOnly)
+			{
+				properties_client["preauthenticate"] = true;
+				properties_client["credentials"] = new NetworkCredential(username, password);
+				properties_client["timeout"] = 6000000;
+				properties_client["useAuthenticatedConnectionSharing"] = true;
+			}
 
 			//Return the client proxy to the user security provider
 			return ws;

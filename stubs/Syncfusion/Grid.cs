@@ -317,7 +317,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			FormBorderStyle = FormBorderStyle.FixedToolWindow;
 			ClientSize = new Size(390, 110);
 			StartPosition = FormStartPosition.CenterScreen;
-			TopMost = true;
 			Button next = new Button { Text = "Find Next", Location = new Point(295, 10), Width = 85 };
 			next.Click += delegate { FindNext(); };
 			Button close = new Button { Text = "Close", Location = new Point(295, 40), Width = 85 };
@@ -344,6 +343,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		{
 			this.sink = sink;
 			findText.Text = text;
+			Owner = sink.Grid.FindForm();
 		}
 
 		public void FindNext()

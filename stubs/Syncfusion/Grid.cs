@@ -50,7 +50,6 @@ namespace Syncfusion.Windows.Forms.Grid
 
 		public BrushInfo Interior
 		{
-			get { return new BrushInfo(BackColor); }
 			set { BackColor = value.BackColor; }
 		}
 
@@ -147,7 +146,6 @@ namespace Syncfusion.Windows.Forms.Grid
 	{
 		public int RowIndex { get; internal set; }
 		public int ColIndex { get; internal set; }
-		public Point Point { get; internal set; }
 	}
 
 	/// <summary>
@@ -199,7 +197,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int RowIndex { get; internal set; } = -1;
 		public int ColIndex { get; internal set; } = -1;
 		public GridCellRendererBase Renderer { get; }
-		public bool IsLocked { get { return locks > 0; } }
 
 		public void Lock() { locks++; }
 		public void Unlock() { if (locks > 0) locks--; }
@@ -352,10 +349,14 @@ namespace Syncfusion.Windows.Forms.Grid
 				MessageBox.Show("'" + findText.Text + "' was not found.", "Find");
 		}
 
-		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			e.Cancel = true;
-			Hide();
+			base.OnFormClosing(e);
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				Hide();
+			}
 		}
 	}
 }

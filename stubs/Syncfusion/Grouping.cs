@@ -869,7 +869,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 					id.TableCellType = GridTableCellType.SummaryFieldCell;
 					foreach (GridSummaryRowDescriptor sr in td.SummaryRows)
 						foreach (GridSummaryColumnDescriptor sc in sr.SummaryColumns)
-							if (sc.DisplayColumn == col.Name)
+							if (sc.DisplayColumn == col.Name && Table.Records.Count > 0)
 							{
 								decimal sum = 0;
 								foreach (Record r in Table.FilteredRecords)
@@ -1055,7 +1055,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 					{
 						pressed = renderer.Buttons[i];
 						pressedBounds = renderer.ButtonBounds(r, i);
-						pressed.MouseDown(e, new GridCellHitTestInfo { RowIndex = row, ColIndex = col, Point = e.Location });
+						pressed.MouseDown(e, new GridCellHitTestInfo { RowIndex = row, ColIndex = col });
 						Invalidate();
 					}
 			}

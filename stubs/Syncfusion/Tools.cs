@@ -322,7 +322,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 	}
 
-	/// <summary>Shows the CustomSplashPanel in a small borderless top-most window.</summary>
+	/// <summary>Shows the CustomSplashPanel in a small borderless window.</summary>
 	public class SplashControl : Component
 	{
 		private Form window;
@@ -340,8 +340,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		{
 			if (window == null || window.IsDisposed)
 			{
-				window = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, TopMost = true, StartPosition = FormStartPosition.Manual };
-				window.Closing += delegate(object s, CancelEventArgs e) { e.Cancel = true; window.Hide(); };
+				window = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
 			}
 			SplashPanel panel = CustomSplashPanel ?? new SplashPanel();
 			panel.Dock = DockStyle.Fill;

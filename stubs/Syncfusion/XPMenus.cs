@@ -162,7 +162,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				if (Font != null)
 					strip.Font = Font;
 				foreach (BarItem item in bar.Items)
-					strip.Items.Add(item.CreateView(!isMenu && !(item is ParentBarItem)));
+					strip.Items.Add(item.CreateView(!isMenu));
 				if (isMenu)
 					menu = (MenuStrip)strip;
 				else

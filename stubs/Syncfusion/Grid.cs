@@ -149,8 +149,9 @@ namespace Syncfusion.Windows.Forms.Grid
 	}
 
 	/// <summary>
-	/// A grid control. The base keeps the model, the scroll settings and PrepareViewStyleInfo; the
-	/// grouping grid's table control does the drawing.
+	/// A grid control. The base keeps the model and the scroll settings (a MultiColumnComboBox's list
+	/// grid only keeps them, and its PrepareViewStyleInfo is not raised); the grouping grid's table
+	/// control does the drawing.
 	/// </summary>
 	public class GridControlBase : Control
 	{
@@ -169,12 +170,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public GridScrollbarMode HScrollBehavior { get; set; }
 		public GridScrollbarMode VScrollBehavior { get; set; }
 		public event GridPrepareViewStyleInfoEventHandler PrepareViewStyleInfo;
-
-		protected void OnPrepareViewStyleInfo(GridPrepareViewStyleInfoEventArgs e)
-		{
-			if (PrepareViewStyleInfo != null)
-				PrepareViewStyleInfo(this, e);
-		}
 
 		internal virtual void MoveCurrentCell(int row, int col) { }
 		internal virtual void EndEdit() { }

@@ -89,6 +89,7 @@ namespace Com.CalvaZa.RemotePayment
 		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabelMode;	
 		private Syncfusion.Windows.Forms.Tools.GradientPanel gradientPanel1;
 		private System.Windows.Forms.Button buttonGetData;
+		private System.Windows.Forms.Button buttonFinalize;
 		private System.Windows.Forms.Button buttonReset;
 		private System.Windows.Forms.Button buttonVoid;
 		private System.Windows.Forms.Button buttonPrintSelected;
@@ -1393,6 +1394,7 @@ namespace Com.CalvaZa.RemotePayment
 			this.buttonPrintSelected = new System.Windows.Forms.Button();
 			this.buttonPrint = new System.Windows.Forms.Button();
 			this.buttonGetData = new System.Windows.Forms.Button();
+			this.buttonFinalize = new System.Windows.Forms.Button();
 			this.mainGrid = new Syncfusion.Windows.Forms.Grid.Grouping.GridGroupingControl();
 			this.mainFrameBarManager = new Syncfusion.Windows.Forms.Tools.XPMenus.MainFrameBarManager(this);
 			this.bar1 = new Syncfusion.Windows.Forms.Tools.XPMenus.Bar(this.mainFrameBarManager, "MainMenu");
@@ -1669,6 +1671,7 @@ namespace Com.CalvaZa.RemotePayment
 			this.gradientPanel1.Controls.Add(this.buttonPrintSelected);
 			this.gradientPanel1.Controls.Add(this.buttonPrint);
 			this.gradientPanel1.Controls.Add(this.buttonGetData);
+			this.gradientPanel1.Controls.Add(this.buttonFinalize);
 			this.gradientPanel1.Name = "gradientPanel1";
 			// 
 			// buttonReset
@@ -1733,6 +1736,14 @@ namespace Com.CalvaZa.RemotePayment
 			this.toolTip.SetToolTip(this.buttonGetData, resources.GetString("buttonGetData.ToolTip"));
 			this.buttonGetData.UseVisualStyleBackColor = true;
 			this.buttonGetData.Click += new System.EventHandler(this.buttonGetData_Click);
+			// 
+			// buttonFinalize
+			// 
+			resources.ApplyResources(this.buttonFinalize, "buttonFinalize");
+			this.buttonFinalize.Name = "buttonFinalize";
+			this.toolTip.SetToolTip(this.buttonFinalize, resources.GetString("buttonFinalize.ToolTip"));
+			this.buttonFinalize.UseVisualStyleBackColor = true;
+			this.buttonFinalize.Click += new System.EventHandler(this.buttonFinalize_Click);
 			// 
 			// mainGrid
 			// 

@@ -50,7 +50,6 @@ namespace Syncfusion.Windows.Forms.Grid
 
 		public BrushInfo Interior
 		{
-			get { return new BrushInfo(BackColor); }
 			set { BackColor = value.BackColor; }
 		}
 
@@ -147,12 +146,12 @@ namespace Syncfusion.Windows.Forms.Grid
 	{
 		public int RowIndex { get; internal set; }
 		public int ColIndex { get; internal set; }
-		public Point Point { get; internal set; }
 	}
 
 	/// <summary>
-	/// A grid control. The base keeps the model, the scroll settings and PrepareViewStyleInfo; the
-	/// grouping grid's table control does the drawing.
+	/// A grid control. The base keeps the model and the scroll settings (a MultiColumnComboBox's list
+	/// grid only keeps them, and its PrepareViewStyleInfo is not raised); the grouping grid's table
+	/// control does the drawing.
 	/// </summary>
 	public class GridControlBase : Control
 	{
@@ -171,12 +170,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public GridScrollbarMode HScrollBehavior { get; set; }
 		public GridScrollbarMode VScrollBehavior { get; set; }
 		public event GridPrepareViewStyleInfoEventHandler PrepareViewStyleInfo;
-
-		protected void OnPrepareViewStyleInfo(GridPrepareViewStyleInfoEventArgs e)
-		{
-			if (PrepareViewStyleInfo != null)
-				PrepareViewStyleInfo(this, e);
-		}
 
 		internal virtual void MoveCurrentCell(int row, int col) { }
 		internal virtual void EndEdit() { }
@@ -199,7 +192,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int RowIndex { get; internal set; } = -1;
 		public int ColIndex { get; internal set; } = -1;
 		public GridCellRendererBase Renderer { get; }
-		public bool IsLocked { get { return locks > 0; } }
 
 		public void Lock() { locks++; }
 		public void Unlock() { if (locks > 0) locks--; }
@@ -317,7 +309,6 @@ namespace Syncfusion.Windows.Forms.Grid
 			FormBorderStyle = FormBorderStyle.FixedToolWindow;
 			ClientSize = new Size(390, 110);
 			StartPosition = FormStartPosition.CenterScreen;
-			TopMost = true;
 			Button next = new Button { Text = "Find Next", Location = new Point(295, 10), Width = 85 };
 			next.Click += delegate { FindNext(); };
 			Button close = new Button { Text = "Close", Location = new Point(295, 40), Width = 85 };
@@ -344,6 +335,7 @@ namespace Syncfusion.Windows.Forms.Grid
 		{
 			this.sink = sink;
 			findText.Text = text;
+			Owner = sink.Grid.FindForm();
 		}
 
 		public void FindNext()
@@ -352,10 +344,14 @@ namespace Syncfusion.Windows.Forms.Grid
 				MessageBox.Show("'" + findText.Text + "' was not found.", "Find");
 		}
 
-		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			e.Cancel = true;
-			Hide();
+			base.OnFormClosing(e);
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				Hide();
+			}
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			Directory.CreateDirectory(WorkDir);
 			Environment.CurrentDirectory = WorkDir;
 			int port = FreePort();
-			Uri = "http://localhost:" + port + "/RemotePaymentService.rem";
+			Uri = "http://127.0.0.1:" + port + "/RemotePaymentService.rem";
 			if (startServer)
 			{
 				StartServer(port);

@@ -18,8 +18,6 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				d.Type(logOn, "textBoxUserName", "admin");
 				d.Type(logOn, "textBoxPassword", "wrong");
 				d.Click(logOn, "buttonOK");
-				System.Threading.Thread.Sleep(3000);
-				System.Console.WriteLine("after click: " + d.OpenForms() + " " + logOn.DialogResult + " " + d.On(logOn, () => Driver.Find(logOn, "buttonOK").CanSelect));
 				Assert.Contains("password is wrong", d.Answer());
 				Assert.True(d.WaitForm("LogOnForm") == logOn);
 				d.Type(logOn, "textBoxPassword", "admin123");

@@ -7,7 +7,10 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Drawing;
 using Com.CalvaZa.RemotePayment.Properties;
+using Syncfusion.Grouping;
+using Syncfusion.Windows.Forms.Grid.Grouping;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -238,6 +241,97 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		public void Click(Form f, string name)
 		{
 			Do(f, () => ((Button)Find(f, name)).PerformClick());
+		}
+
+		/// <summary>
+		/// Clicks the menu, toolbar or context menu item with this text (without its &amp;)
+		/// </summary>
+		public void Menu(Control owner, string text)
+		{
+			ToolStripItem item = On(owner, () => FindItem(owner, text));
+			Assert.True(item != null, text);
+			Assert.True(On(owner, () => item.Enabled), text + " enabled");
+			Do(owner, () => item.PerformClick());
+		}
+
+		public ToolStripItem FindItem(Control owner, string text)
+		{
+			ToolStripItem found = null;
+			foreach (Control c in owner.Controls)
+			{
+				ToolStrip strip = c as ToolStrip;
+				found = found ?? (strip != null ? FindItem(strip.Items, text) : FindItem(c, text));
+			}
+			MainForm main = owner as MainForm;
+			ToolStrip popup = main == null ? null : (ToolStrip)Field(Field(main, "popupMenu"), "strip");
+			return found ?? (popup == null ? null : FindItem(popup.Items, text));
+		}
+
+		static ToolStripItem FindItem(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem i in items)
+			{
+				if (i.Text != null && i.Text.Replace("&", "") == text)
+					return i;
+				ToolStripDropDownItem sub = i as ToolStripDropDownItem;
+				ToolStripItem found = sub == null ? null : FindItem(sub.DropDownItems, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		public static GridGroupingControl Grid(MainForm main)
+		{
+			return (GridGroupingControl)Field(main, "mainGrid");
+		}
+
+		/// <summary>
+		/// The display row of the check with this id
+		/// </summary>
+		public int RowOf(MainForm main, int comstatusId)
+		{
+			return On(main, () =>
+			{
+				GridTable table = Grid(main).Table;
+				for (int i = 0; i < table.DisplayElements.Count; i++)
+				{
+					Element e = table.DisplayElements[i];
+					if (e.Kind == DisplayElementKind.Record && (int)((RecordRow)e).ParentRecord.GetValue("comstatusID") == comstatusId)
+						return i;
+				}
+				return -1;
+			});
+		}
+
+		/// <summary>
+		/// A mouse click on a cell of the grid, through the grid's own mouse handling
+		/// </summary>
+		public void ClickCell(MainForm main, int row, int col, MouseButtons button = MouseButtons.Left)
+		{
+			Do(main, () =>
+			{
+				Control table = Grid(main).TableControl;
+				Rectangle r = Grid(main).TableControl.CellRect(row, col);
+				MouseEventArgs e = new MouseEventArgs(button, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+				foreach (string name in new string[] { "OnMouseDown", "OnMouseUp" })
+					table.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { e });
+			});
+		}
+
+		public void SelectCheck(MainForm main, int comstatusId)
+		{
+			ClickCell(main, RowOf(main, comstatusId), 2);
+		}
+
+		/// <summary>
+		/// Chooses the week and gets its checks of the ticked countries
+		/// </summary>
+		public void GetWeek(MainForm main, int week)
+		{
+			On(main, () => ((ComboBox)Find(main, "comboBoxWeeks")).SelectedValue = week);
+			Click(main, "buttonGetData");
+			Until(() => On(main, () => Grid(main).Table.Records.Count > 0 && (int)Grid(main).Table.Records[0].GetValue("commissionID") == week), "the checks of week " + week);
 		}
 
 		/// <summary>

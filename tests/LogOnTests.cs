@@ -26,5 +26,43 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Assert.Contains("demo mode", d.Answer());
 			}
 		}
+
+		/// <summary>
+		/// Job 3: Cancel asks whether to quit; No keeps the dialog, Yes ends the program
+		/// </summary>
+		[Fact]
+		public void CancelAsksWhetherToQuit()
+		{
+			using (Driver d = new Driver())
+			{
+				d.Start();
+				Form logOn = d.WaitForm("LogOnForm");
+				d.Click(logOn, "buttonCancel");
+				d.Answer("No");
+				Assert.True(d.WaitForm("LogOnForm") == logOn);
+				d.Click(logOn, "buttonCancel");
+				d.Answer("Yes");
+				Assert.True(d.Ended());
+			}
+		}
+
+		/// <summary>
+		/// Job 3: a user without countries is refused and the program ends
+		/// </summary>
+		[Fact]
+		public void AUserWithoutRightsIsRefused()
+		{
+			using (Driver d = new Driver())
+			{
+				d.Start();
+				Form logOn = d.WaitForm("LogOnForm");
+				d.Type(logOn, "textBoxUserName", "guest");
+				d.Type(logOn, "textBoxPassword", "guest");
+				d.Click(logOn, "buttonOK");
+				Assert.Contains("Insufficient Rights", d.Answer());
+				Assert.True(d.Ended());
+				Assert.Null(d.FindForm("MainForm"));
+			}
+		}
 	}
 }

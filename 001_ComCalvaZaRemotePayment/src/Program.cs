@@ -198,6 +198,7 @@ namespace Com.CalvaZa.RemotePayment
 				BinaryServerFormatterSinkProvider prov_s = new BinaryServerFormatterSinkProvider();
 				prov_s.TypeFilterLevel = TypeFilterLevel.Full;
 				BinaryClientFormatterSinkProvider prov = new BinaryClientFormatterSinkProvider();
+				prov.Next = new ResponseBufferSinkProvider();
 				HttpChannel channel = new HttpChannel(properties, prov, prov_s);			
 				ChannelServices.RegisterChannel(channel, false);
 			}

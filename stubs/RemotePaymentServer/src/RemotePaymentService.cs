@@ -402,7 +402,8 @@ namespace Com.CalvaZa.RemotePayment.Server
 			DataTable table = T("History").Clone();
 			table.Columns.Add("stateDescription");
 			table.Columns.Add("stateChangeDescription");
-			DataRow[] rows = T("History").Select("comstatusID=" + commissionId, "changeDate DESC");
+			DataRow[] rows = T("History").Select("comstatusID=" + commissionId);
+			Array.Reverse(rows);
 			foreach (DataRow row in rows)
 			{
 				Describe(table.Rows.Add(row.ItemArray));

@@ -15,6 +15,7 @@ namespace Com.CalvaZa.RemotePayment
 		private Label firstCheckNumberLabel;
 		private NumericUpDown numericUpDownFirstCheck;
 		private Button buttonPrint;
+		private Button buttonClose;
 		private CrystalReportViewer crystalReportViewer;
 
 		private void InitializeComponent()
@@ -24,6 +25,7 @@ namespace Com.CalvaZa.RemotePayment
 			this.firstCheckNumberLabel = new Label();
 			this.numericUpDownFirstCheck = new NumericUpDown();
 			this.buttonPrint = new Button();
+			this.buttonClose = new Button();
 			this.crystalReportViewer = new CrystalReportViewer();
 			this.panelTop.SuspendLayout();
 			((ISupportInitialize)this.numericUpDownFirstCheck).BeginInit();
@@ -34,6 +36,7 @@ namespace Com.CalvaZa.RemotePayment
 			this.panelTop.Controls.Add(this.firstCheckNumberLabel);
 			this.panelTop.Controls.Add(this.numericUpDownFirstCheck);
 			this.panelTop.Controls.Add(this.buttonPrint);
+			this.panelTop.Controls.Add(this.buttonClose);
 			resources.ApplyResources(this.panelTop, "panelTop");
 			this.panelTop.Name = "panelTop";
 			// 
@@ -56,6 +59,13 @@ namespace Com.CalvaZa.RemotePayment
 			this.buttonPrint.UseVisualStyleBackColor = true;
 			this.buttonPrint.Click += new EventHandler(this.buttonPrint_Click);
 			// 
+			// buttonClose
+			// 
+			this.buttonClose.DialogResult = DialogResult.Cancel;
+			resources.ApplyResources(this.buttonClose, "buttonClose");
+			this.buttonClose.Name = "buttonClose";
+			this.buttonClose.UseVisualStyleBackColor = true;
+			// 
 			// crystalReportViewer
 			// 
 			resources.ApplyResources(this.crystalReportViewer, "crystalReportViewer");
@@ -63,6 +73,7 @@ namespace Com.CalvaZa.RemotePayment
 			// 
 			// PrintForm
 			// 
+			this.CancelButton = this.buttonClose;
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.crystalReportViewer);
@@ -107,11 +118,19 @@ namespace Com.CalvaZa.RemotePayment
 
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			// Mono also closes a dialog that is hidden from code, as after printing; only a close
-			// by the user, while the form is shown, is reported.
-			if (Visible && PrintingClosed != null)
+			// Only a close by the user, while the form is shown, is reported.
+			if (Visible)
 			{
-				PrintingClosed(this, EventArgs.Empty);
+				if (PrintingClosed != null)
+				{
+					PrintingClosed(this, EventArgs.Empty);
+				}
+			}
+			else if (Owner != null)
+			{
+				// Mono also closes a dialog that is hidden from code (as after printing), and
+				// then leaves its owner disabled.
+				Owner.Enabled = true;
 			}
 		}
 	}

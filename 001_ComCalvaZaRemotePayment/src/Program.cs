@@ -1508,7 +1508,8 @@ namespace Com.CalvaZa.RemotePayment
 				//Send it to the specified printer using our own setting
 				rpt.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
 				//Error with landscape in reports/rpt but not in receipts - strange bug
-				if (pd.PrinterSettings.DefaultPageSettings.Landscape)
+				//Without an installed printer (Mono) there are no page settings to read
+				if (pd.PrinterSettings.IsValid && pd.PrinterSettings.DefaultPageSettings.Landscape)
 					rpt.PrintOptions.PaperOrientation = PaperOrientation.Landscape;
 				rpt.PrintToPrinter(
 					pd.PrinterSettings.Copies,

@@ -198,6 +198,7 @@ namespace Com.CalvaZa.RemotePayment
 				BinaryServerFormatterSinkProvider prov_s = new BinaryServerFormatterSinkProvider();
 				prov_s.TypeFilterLevel = TypeFilterLevel.Full;
 				BinaryClientFormatterSinkProvider prov = new BinaryClientFormatterSinkProvider();
+				prov.Next = new ResponseBufferSinkProvider();
 				HttpChannel channel = new HttpChannel(properties, prov, prov_s);			
 				ChannelServices.RegisterChannel(channel, false);
 			}
@@ -1508,7 +1509,8 @@ namespace Com.CalvaZa.RemotePayment
 				//Send it to the specified printer using our own setting
 				rpt.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
 				//Error with landscape in reports/rpt but not in receipts - strange bug
-				if (pd.PrinterSettings.DefaultPageSettings.Landscape)
+				//Without an installed printer (Mono) there are no page settings to read
+				if (pd.PrinterSettings.IsValid && pd.PrinterSettings.DefaultPageSettings.Landscape)
 					rpt.PrintOptions.PaperOrientation = PaperOrientation.Landscape;
 				rpt.PrintToPrinter(
 					pd.PrinterSettings.Copies,

@@ -199,9 +199,15 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			throw new MissingFieldException(o.GetType().Name, name);
 		}
 
+		/// <summary>
+		/// Runs on the form's thread and gives the result
+		/// </summary>
 		public T On<T>(Control c, Func<T> f)
 		{
-			return (T)c.Invoke(f);
+			IAsyncResult r = c.BeginInvoke(f);
+			if (!r.AsyncWaitHandle.WaitOne(30000))
+				throw new TimeoutException("The program does not answer; open: " + OpenForms());
+			return (T)c.EndInvoke(r);
 		}
 
 		/// <summary>

@@ -21,6 +21,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				Settings.Default.ConnectionStringDemo = "";
 				Settings.Default.ApplicationVersion = "0.9";
+				Settings.Default.Save();
 				d.Start();
 				Assert.Contains("No Connections Defined", d.Answer());
 				Form options = d.WaitForm("OptionsForm");
@@ -60,7 +61,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			using (Driver d = new Driver())
 			{
 				MainForm main = d.LogOn();
-				d.Menu(main, "About");
+				d.Menu(main, "About...");
 				Assert.Contains(typeof(Program).Assembly.GetName().Version.ToString(), d.Answer());
 			}
 		}
@@ -104,7 +105,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Assert.DoesNotContain("<b>", shown);
 				Assert.DoesNotContain("{}", shown);
 				log4net.LogManager.Shutdown();
-				Assert.Contains("Thread exception", File.ReadAllText(Path.Combine(d.WorkDir, "RemotePayment.log")));
+				Assert.Contains("Thread exception", File.ReadAllText(Path.Combine(d.BinDir, "RemotePayment.log")));
 			}
 		}
 	}

@@ -103,12 +103,14 @@ namespace Com.CalvaZa.RemotePayment
 		/// </summary>
 		public event CancelDialogEventHandler EndLogOnRequested;
 		public event EventHandler EditOptionsRequested;
+		private bool ending;
 
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			// Mono also closes a dialog that is hidden from code (as the main window does once it
-			// is up); only a close by the user, while the form is shown, ends the logon.
-			if (!Visible)
+			// is up); only a close by the user, while the form is shown, ends the logon. A close
+			// by Application.Exit from the handler itself is let through.
+			if (!Visible || ending)
 			{
 				return;
 			}
@@ -119,7 +121,9 @@ namespace Com.CalvaZa.RemotePayment
 			}
 			if (EndLogOnRequested != null)
 			{
+				ending = true;
 				EndLogOnRequested(this, new DialogResultEventArgs(DialogResult, e));
+				ending = false;
 			}
 		}
 

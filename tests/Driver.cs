@@ -21,7 +21,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	/// Starts the server stand-in on a free loopback port, then the program through its own entry
 	/// point on one STA thread, and drives its windows from the test thread as a user would.
 	/// </summary>
-	public class Driver : IDisposable
+	public partial class Driver : IDisposable
 	{
 		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 		static Thread uiThread;

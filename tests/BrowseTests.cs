@@ -49,8 +49,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: Expand All and Collapse All show and hide each check's detail lines, Select All
-		/// and Clear Selection select all checks and none
+		/// Job 6: Expand All and Collapse All show and hide each check's detail lines (also after
+		/// a second fetch), Select All and Clear Selection select all checks and none
 		/// </summary>
 		[Fact]
 		public void ExpandCollapseSelectAllAndClear()
@@ -58,6 +58,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			using (Driver d = new Driver())
 			{
 				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
 				d.GetWeek(main, 203);
 				d.Menu(main, "Expand All");
 				Assert.Equal(8, Count(d, main, DisplayElementKind.Caption));

@@ -277,7 +277,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 
 		public GridTableDescriptor()
 		{
-			Relations = new GridRelationDescriptorCollection();
+			relations = new GridRelationDescriptorCollection { Owner = this };
 			RecordFilters.Owner = this;
 		}
 
@@ -298,8 +298,9 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 			get { return relations; }
 			set
 			{
-				relations = value;
-				value.Owner = this;
+				// Takes over the items; the collection given stays the caller's, as MainForm's copy must
+				relations.Clear();
+				relations.AddRange(value);
 				OnChanged();
 			}
 		}

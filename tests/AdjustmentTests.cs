@@ -54,18 +54,13 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Driver.Until(() => d.FindForm("InputForm") == null, "the input dialog to close");
 				Assert.Equal("169.25 2039.46 One hundred sixty-nine and 25/100 USD / Two thousand thirty-nine and 46/100 MXN", Check(d, main, 1012));
 				int row = d.RowOf(main, 1012);
-				Assert.Equal(3, Count(d, main, DisplayElementKind.NestedRecord));
+				Assert.Equal(3, d.CountRows(main, DisplayElementKind.NestedRecord));
 				string line = "";
 				for (int col = 1; col <= 4; col++)
 					line += d.On(main, () => Driver.Grid(main).TableControl.GetTableViewStyleInfo(row + 5, col).Text) + "|";
 				Assert.Equal("1|Missing bonus|$120.50|manual adjustment|", line);
-				Assert.Contains("InsertCheckItem(1012, 10.00, Missing bonus, admin@calvaza.com", d.ServerLog.ToString());
+				Driver.Until(() => d.ServerLog.ToString().Contains("InsertCheckItem(1012, 10.00, Missing bonus, admin@calvaza.com"), "the server's InsertCheckItem");
 			}
-		}
-
-		static int Count(Driver d, MainForm main, DisplayElementKind kind)
-		{
-			return d.On(main, () => Driver.Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind).Count);
 		}
 
 		/// <summary>

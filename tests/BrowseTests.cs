@@ -10,11 +10,6 @@ namespace Com.CalvaZa.RemotePayment.Tests
 {
 	public class BrowseTests
 	{
-		static int Count(Driver d, MainForm main, DisplayElementKind kind)
-		{
-			return d.On(main, () => Driver.Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind).Count);
-		}
-
 		/// <summary>
 		/// The culture and text a cell is drawn with
 		/// </summary>
@@ -61,10 +56,10 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				d.GetWeek(main, 202);
 				d.GetWeek(main, 203);
 				d.Menu(main, "Expand All");
-				Assert.Equal(8, Count(d, main, DisplayElementKind.Caption));
-				Assert.Equal(13, Count(d, main, DisplayElementKind.NestedRecord));
+				Assert.Equal(8, d.CountRows(main, DisplayElementKind.Caption));
+				Assert.Equal(13, d.CountRows(main, DisplayElementKind.NestedRecord));
 				d.Menu(main, "Collapse All");
-				Assert.Equal(0, Count(d, main, DisplayElementKind.NestedRecord));
+				Assert.Equal(0, d.CountRows(main, DisplayElementKind.NestedRecord));
 				d.Menu(main, "Select All");
 				Assert.Equal(8, d.On(main, () => Driver.Grid(main).Table.SelectedRecords.Count));
 				d.Menu(main, "Clear Selection");

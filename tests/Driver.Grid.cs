@@ -57,6 +57,14 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
+		/// The number of the grid's display rows of this kind
+		/// </summary>
+		public int CountRows(MainForm main, DisplayElementKind kind)
+		{
+			return On(main, () => Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind).Count);
+		}
+
+		/// <summary>
 		/// A mouse click at a point of the grid, through the grid's own mouse handling
 		/// </summary>
 		public void ClickAt(MainForm main, int row, int col, int x)

@@ -81,6 +81,15 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, "the server to listen");
 		}
 
+		/// <summary>
+		/// The server goes away, as when the network fails
+		/// </summary>
+		public void StopServer()
+		{
+			server.Kill();
+			server.WaitForExit();
+		}
+
 		public readonly System.Text.StringBuilder ServerLog = new System.Text.StringBuilder();
 
 		/// <summary>

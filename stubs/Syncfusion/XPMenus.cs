@@ -54,8 +54,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			v.Text = Text;
 			v.Image = Image;
 			v.ToolTipText = Tooltip ?? Text;
-			if (onToolBar && v.Image != null)
-				v.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			v.Click += delegate(object s, EventArgs e) { if (Click != null) Click(this, e); };
 			Attach(v);
 			return v;

@@ -1,0 +1,172 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Com.CalvaZa.RemotePayment.Tests
+{
+	public class CheckStateTests
+	{
+		/// <summary>
+		/// Job 8: Void on a printed check, confirmed, makes it voided (reason 5) on the server
+		/// </summary>
+		[Fact]
+		public void VoidSendsTheCheckVoided()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.SelectCheck(main, 1003);
+				d.Click(main, "buttonVoid");
+				Assert.Contains("Void Check: Do you want to void the check of agent 5001?", d.Answer("Yes"));
+				Assert.Contains("Transfer Checks", d.Answer());
+				Assert.Equal("7/5/", d.Fetch(main, 202, 1003));
+			}
+		}
+
+		/// <summary>
+		/// Job 9: Reset on a check on hold, confirmed, makes it ready to print (reason 4) on the server
+		/// </summary>
+		[Fact]
+		public void ResetSendsTheCheckReady()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.SelectCheck(main, 1006);
+				d.Click(main, "buttonReset");
+				Assert.Contains("Reset Check", d.Answer("Yes"));
+				Assert.Contains("Transfer Checks", d.Answer());
+				Assert.Equal("1/4/", d.Fetch(main, 202, 1006));
+			}
+		}
+
+		/// <summary>
+		/// Job 10: Reissue of a voided check offers the reasons allowed for state 5; the chosen reason and
+		/// adjustment give it state 4, a new amount and a new detail line, here and on the server
+		/// </summary>
+		[Fact]
+		public void ReissueAdjustsTheCheck()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.Context(main, 1005, "Reissue...");
+				Form reissue = d.WaitForm("ReissueForm");
+				ComboBox reasons = (ComboBox)Driver.Find(reissue, "comboBoxReasons");
+				Assert.Equal("Lost in the mail,Damaged,Wrong amount", d.On(reissue, () => string.Join(",", reasons.Items.Cast<DataRowView>().Select(v => v["descript"]))));
+				d.On(reissue, () => reasons.SelectedValue = (short)3);
+				d.Type(reissue, "textBoxAdjustment", "-6.30");
+				d.Type(reissue, "textBoxAdjDescription", "Fee");
+				d.Click(reissue, "buttonOK");
+				Driver.Until(() => d.State(main, 1005) == "4/6/", "the reissued check");
+				DataRow row = d.Row(main, 1005);
+				Assert.Equal(70m, row["AmtNative"]);
+				Assert.Equal("Fee", row.GetChildRows("CheckDetail")[1]["lineDesc"]);
+				Assert.Equal("4/3/", d.Fetch(main, 202, 1005));
+				Assert.Equal(70m, d.Row(main, 1005)["AmtNative"]);
+			}
+		}
+
+		/// <summary>
+		/// Job 10's rule: the reissue adjustment stays within plus and minus the check's amount; Cancel
+		/// sends nothing
+		/// </summary>
+		[Fact]
+		public void ReissueAdjustmentIsBoundByTheCheckAmount()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.Context(main, 1005, "Reissue...");
+				Form reissue = d.WaitForm("ReissueForm");
+				d.Type(reissue, "textBoxAdjustment", "76.31");
+				d.Type(reissue, "textBoxAdjustment", "-76.31");
+				Assert.Equal("0", d.On(reissue, () => Driver.Find(reissue, "textBoxAdjustment").Text));
+				d.Type(reissue, "textBoxAdjustment", "-76.30");
+				Assert.Equal("-76.30", d.On(reissue, () => Driver.Find(reissue, "textBoxAdjustment").Text));
+				d.Click(reissue, "buttonCancel");
+				Assert.Equal("7/5/", d.Fetch(main, 202, 1005));
+			}
+		}
+
+		/// <summary>
+		/// Job 11: Mark Verified on a ready check, confirmed, makes it verified on the server
+		/// </summary>
+		[Fact]
+		public void MarkVerifiedSendsTheCheckVerified()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 203);
+				d.Context(main, 1009, "Mark Verified");
+				Assert.Contains("Mark Verified", d.Answer("Yes"));
+				Assert.Contains("Transfer Checks", d.Answer());
+				Assert.Equal("9/6/", d.Fetch(main, 203, 1009));
+			}
+		}
+
+		/// <summary>
+		/// Job 12: View History shows a check's state changes read-only, the latest first; a check
+		/// without any gives a message
+		/// </summary>
+		[Fact]
+		public void ViewHistoryShowsTheStateChanges()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.Context(main, 1005, "View History...");
+				Form history = d.WaitForm("ViewHistoryForm");
+				DataGridView grid = (DataGridView)Driver.Find(history, "dataGridViewHistory");
+				Assert.Equal("True 2 Voided", d.On(history, () => grid.ReadOnly + " " + grid.Rows.Count + " " + grid.Rows[0].Cells["stateDescription"].Value));
+				d.Click(history, "buttonClose");
+				d.GetWeek(main, 203);
+				d.Context(main, 1009, "View History...");
+				Assert.Contains("No History", d.Answer());
+			}
+		}
+
+		/// <summary>
+		/// Job 13: Finalize names the ticked countries it finalized, then none; with no country ticked
+		/// it asks for one
+		/// </summary>
+		[Fact]
+		public void FinalizeNamesTheFinalizedCountries()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.Click(main, "buttonFinalize");
+				Assert.Contains("United States,Mexico,Canada,finalized", d.Answer());
+				d.Click(main, "buttonFinalize");
+				Assert.Contains("None of the countries are finalized", d.Answer());
+				d.Click(main, "buttonNone");
+				d.Click(main, "buttonFinalize");
+				Assert.Contains("No country selected", d.Answer());
+			}
+		}
+
+		/// <summary>
+		/// Job 7's rule: the add button refuses a check that is already printed
+		/// </summary>
+		[Fact]
+		public void NoItemIsAddedToAPrintedCheck()
+		{
+			using (Driver d = new Driver())
+			{
+				MainForm main = d.LogOn();
+				d.GetWeek(main, 202);
+				d.ClickAdd(main, 1003);
+				Assert.Contains("Check Already Printed", d.Answer());
+			}
+		}
+	}
+}

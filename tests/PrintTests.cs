@@ -28,8 +28,9 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Driver.Until(() => !d.On(main, () => preview.Visible), "the preview to close");
 				d.SelectCheck(main, 1012);
 				d.Click(main, "buttonPrintSelected");
-				Assert.Contains("Juan Pérez", Assert.Single(d.Pages(d.WaitForm("PrintForm"))));
-				d.Click(preview, "buttonClose");
+				Form selected = d.WaitForm("PrintForm");
+				Assert.Contains("Juan Pérez", Assert.Single(d.Pages(selected)));
+				d.Click(selected, "buttonClose");
 				d.GetWeek(main, 202);
 				d.Click(main, "buttonPrint");
 				Assert.Contains("Nothing to Print", d.Answer());

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Com.CalvaZa.RemotePayment
 {
 	/// <summary>
-	/// Asks for a check number within a range, e.g. the last check that came out of the printer.
+	/// Asks for a check number within a range, e.g. the first check that did not come out of the printer.
 	/// </summary>
 	public class CheckNumberForm : Form
 	{

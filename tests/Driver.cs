@@ -97,6 +97,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		/// </summary>
 		public void Start()
 		{
+			//As in a new process, no handler of an earlier run's program is left
+			typeof(Application).GetField("ThreadException", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			ended.Reset();
 			queue.Add(() =>
 			{

@@ -81,6 +81,15 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, "the server to listen");
 		}
 
+		/// <summary>
+		/// The server goes away, as when the network fails
+		/// </summary>
+		public void StopServer()
+		{
+			server.Kill();
+			server.WaitForExit();
+		}
+
 		public readonly System.Text.StringBuilder ServerLog = new System.Text.StringBuilder();
 
 		/// <summary>
@@ -88,6 +97,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		/// </summary>
 		public void Start()
 		{
+			//As in a new process, no handler of an earlier run's program is left
+			typeof(Application).GetField("ThreadException", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			ended.Reset();
 			queue.Add(() =>
 			{

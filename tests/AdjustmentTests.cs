@@ -7,16 +7,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class AdjustmentTests
 	{
 		/// <summary>
-		/// Expands the check and clicks the add button on its detail caption
+		/// Fills the input dialog and presses OK
 		/// </summary>
-		static void ClickAdd(Driver d, MainForm main, int comstatusId)
-		{
-			int row = d.RowOf(main, comstatusId);
-			d.ClickCell(main, row, 0);
-			Assert.Equal(DisplayElementKind.Caption, d.On(main, () => Driver.Grid(main).Table.DisplayElements[row + 1].Kind));
-			d.ClickAt(main, row + 1, 1, 14);
-		}
-
 		static Form Fill(Driver d, string amount, string description, string email, string password)
 		{
 			Form input = d.WaitForm("InputForm");
@@ -49,7 +41,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				MainForm main = d.LogOn();
 				d.GetWeek(main, 203);
-				ClickAdd(d, main, 1012);
+				d.ClickAdd(main, 1012);
 				Fill(d, "120.50", "Missing bonus", "admin@calvaza.com", "admin123");
 				Driver.Until(() => d.FindForm("InputForm") == null, "the input dialog to close");
 				Assert.Equal("169.25 2039.46 One hundred sixty-nine and 25/100 USD / Two thousand thirty-nine and 46/100 MXN", Check(d, main, 1012));
@@ -74,7 +66,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				MainForm main = d.LogOn();
 				d.GetWeek(main, 203);
-				ClickAdd(d, main, 1009);
+				d.ClickAdd(main, 1009);
 				Form input = Fill(d, "", "", "", "");
 				Assert.StartsWith("Invalid Input:", d.Answer());
 				ErrorProvider errors = (ErrorProvider)Driver.Field(input, "errorProvider");
@@ -104,7 +96,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				MainForm main = d.LogOn();
 				d.GetWeek(main, 203);
-				ClickAdd(d, main, 1009);
+				d.ClickAdd(main, 1009);
 				Form input = Fill(d, "600", "Missing bonus", "admin@calvaza.com", "admin123");
 				string message = d.Answer();
 				Assert.StartsWith("Amount Out of Range:", message);
@@ -116,7 +108,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Driver.Until(() => d.FindForm("InputForm") == null, "the input dialog to close");
 				Assert.StartsWith("239.15 239.15", Check(d, main, 1009));
 				d.GetWeek(main, 202);
-				ClickAdd(d, main, 1003);
+				d.ClickAdd(main, 1003);
 				Assert.StartsWith("Check Already Printed:", d.Answer());
 			}
 		}

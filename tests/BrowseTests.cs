@@ -123,7 +123,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				d.Menu(main, "Find...");
 				Form find = d.WaitForm("GridFindReplaceDialog");
 				d.On(find, () => ((TextBox)Driver.Field(find, "findText")).Text = "Monterrey");
-				d.Do(find, () => ((Button)find.AcceptButton).PerformClick());
+				d.Press(find, "Find Next");
 				System.Func<string> current = () => d.On(main, () => Driver.Grid(main).Table.CurrentRecord.GetValue("comstatusID") + " " + Driver.Grid(main).TableControl.CurrentCell.ColIndex);
 				Assert.Equal("1012 11", current());
 				d.Menu(main, "Find Next");

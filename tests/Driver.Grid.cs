@@ -65,21 +65,6 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// A mouse click at a point of the grid, through the grid's own mouse handling
-		/// </summary>
-		public void ClickAt(MainForm main, int row, int col, int x)
-		{
-			Do(main, () =>
-			{
-				Control table = Grid(main).TableControl;
-				Rectangle r = Grid(main).TableControl.CellRect(row, col);
-				MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + x, r.Y + r.Height / 2, 0);
-				foreach (string name in new string[] { "OnMouseDown", "OnMouseUp" })
-					table.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { e });
-			});
-		}
-
-		/// <summary>
 		/// The colour the grid paints at the right of a cell
 		/// </summary>
 		public Color ColorAt(MainForm main, int row, int col)

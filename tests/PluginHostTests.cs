@@ -59,13 +59,13 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				MainForm main = d.LogOn();
 				IPluginHost host = HostOf(main);
-				d.On(main, () => { host.GetChecks(new int[] { 5001 }, new int[] { 203 }); return 0; });
+				d.OnUi(main, () => host.GetChecks(new int[] { 5001 }, new int[] { 203 }));
 				Assert.Equal(1, d.On(main, () => host.GetAllChecks().Tables[0].Rows.Count));
-				d.On(main, () => { host.GetChecks(202, "US"); return 0; });
+				d.OnUi(main, () => host.GetChecks(202, "US"));
 				Assert.Equal(3, d.On(main, () => host.GetAllChecks().Tables[0].Rows.Count));
 				Assert.Equal(1004, d.On(main, () => (int)host.GetOriginalRowByAgentWeek(5002, 202)["comstatusID"]));
 				Assert.Null(d.On(main, () => host.GetOriginalRowById(1009)));
-				d.On(main, () => { host.GetChecks(new List<int> { 201 }); return 0; });
+				d.OnUi(main, () => host.GetChecks(new List<int> { 201 }));
 				Assert.Equal("Voided by user", d.On(main, () => host.GetOriginalRowById(1002).Table.DataSet.Tables[3].Select("stateChangeReasonID=" + host.StateReasonLookup("VOID"))[0]["descript"]));
 				Assert.Equal(0, d.On(main, () => (int)host.StateReasonLookup("it's")));
 				Assert.Equal(201, d.On(main, () => host.GetSelectedWeek()));

@@ -14,7 +14,7 @@ using Syncfusion.Windows.Forms.Grid;
 
 namespace Syncfusion.Drawing
 {
-	public enum GradientStyle { None, Vertical, Horizontal, ForwardDiagonal, BackwardDiagonal }
+	public enum GradientStyle { None, Vertical, BackwardDiagonal }
 
 	/// <summary>A plain colour, or a gradient from BackColor to ForeColor.</summary>
 	public class BrushInfo
@@ -35,7 +35,7 @@ namespace Syncfusion.Drawing
 					g.FillRectangle(b, r);
 				return;
 			}
-			float angle = Style == GradientStyle.Vertical ? 90 : Style == GradientStyle.Horizontal ? 0 : Style == GradientStyle.ForwardDiagonal ? 45 : 135;
+			float angle = Style == GradientStyle.Vertical ? 90 : 135;
 			using (Brush b = new LinearGradientBrush(r, BackColor, ForeColor, angle))
 				g.FillRectangle(b, r);
 		}
@@ -44,7 +44,7 @@ namespace Syncfusion.Drawing
 
 namespace Syncfusion.Windows.Forms
 {
-	public enum ButtonAppearance { Classic, Office2007, Office2007Modified }
+	public enum ButtonAppearance { Office2007, Office2007Modified }
 	public enum VisualStyle { Default }
 
 	public class ButtonAdv : Button
@@ -57,11 +57,11 @@ namespace Syncfusion.Windows.Forms
 
 namespace Syncfusion.Windows.Forms.Tools
 {
-	public enum ButtonTypes { Normal, Expand, Collapse }
-	public enum ComboFlatStyle { Standard, Flat, Popup }
-	public enum AutoCompleteModes { Disabled, AutoSuggest, AutoAppend }
+	public enum ButtonTypes { Expand, Collapse }
+	public enum ComboFlatStyle { Popup }
+	public enum AutoCompleteModes { Disabled, AutoSuggest }
 	public enum SplashBorderType { None, Dots }
-	public enum SplashAlignment { Center, BottomRight }
+	public enum SplashAlignment { BottomRight }
 
 	/// <summary>A panel whose background is the BackgroundColor brush.</summary>
 	public class GradientPanel : Panel, ISupportInitialize
@@ -254,7 +254,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				return;
 			boxes[box] = null;
 			box.AutoCompleteSource = AutoCompleteSource.CustomSource;
-			box.AutoCompleteMode = mode == AutoCompleteModes.AutoAppend ? AutoCompleteMode.Append : AutoCompleteMode.Suggest;
+			box.AutoCompleteMode = AutoCompleteMode.Suggest;
 			box.Validated += delegate
 			{
 				string text = box.Text.Trim();

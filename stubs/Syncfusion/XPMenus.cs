@@ -23,7 +23,6 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
 		public string ID { get; set; }
 		public string Text { get; set; }
-		public string Tooltip { get; set; }
 		public int ImageIndex { get; set; } = -1;
 		public ImageList ImageList { get; set; }
 		public int CategoryIndex { get; set; }
@@ -53,7 +52,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			ToolStripItem v = onToolBar ? (ToolStripItem)new ToolStripButton() : new ToolStripMenuItem();
 			v.Text = Text;
 			v.Image = Image;
-			v.ToolTipText = Tooltip ?? Text;
+			v.ToolTipText = Text;
 			v.Click += delegate(object s, EventArgs e) { if (Click != null) Click(this, e); };
 			Attach(v);
 			return v;
@@ -102,10 +101,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		public Bar(MainFrameBarManager manager, string barName)
 		{
 			Manager = manager;
-			BarName = barName;
 		}
 
-		public string BarName { get; set; }
 		public string Text { get; set; }
 		public BarStyle BarStyle { get; set; } = BarStyle.Visible;
 		public bool AllowCustomizing { get; set; }

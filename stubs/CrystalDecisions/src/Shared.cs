@@ -8,7 +8,6 @@ namespace CrystalDecisions.Shared
 	public enum PaperOrientation
 	{
 		DefaultPaperOrientation = 0,
-		Portrait = 1,
 		Landscape = 2
 	}
 }

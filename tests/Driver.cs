@@ -50,7 +50,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				StartServer(port);
 			}
-			//Settings as a user leaves them after the first run
+			//Settings as a user leaves them after the first run, the version upgrade done
+			Settings.Default.ApplicationVersion = typeof(Program).Assembly.GetName().Version.ToString();
 			Settings.Default.ConnectionStringDemo = Uri;
 			Settings.Default.ConnectionStringLive = Uri;
 			Settings.Default.LiveModeActive = false;

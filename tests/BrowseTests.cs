@@ -56,10 +56,10 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				d.GetWeek(main, 202);
 				d.GetWeek(main, 203);
 				d.Menu(main, "Expand All");
-				Assert.Equal(8, d.CountRows(main, DisplayElementKind.Caption));
-				Assert.Equal(13, d.CountRows(main, DisplayElementKind.NestedRecord));
+				Assert.Equal(8, d.CountRows(main, DisplayElementKind.Caption, true));
+				Assert.Equal(13, d.CountRows(main, DisplayElementKind.Record, true));
 				d.Menu(main, "Collapse All");
-				Assert.Equal(0, d.CountRows(main, DisplayElementKind.NestedRecord));
+				Assert.Equal(0, d.CountRows(main, DisplayElementKind.Record, true));
 				d.Menu(main, "Select All");
 				Assert.Equal(8, d.On(main, () => Driver.Grid(main).Table.SelectedRecords.Count));
 				d.Menu(main, "Clear Selection");
@@ -82,6 +82,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Assert.Equal("1003 1004", d.Shown(main));
 				d.TypeInGrid(main, "Pr");
 				Assert.Equal("1003", d.Shown(main));
+				d.TypeInGrid(main, "'");
+				Assert.Equal("", d.Shown(main));
 			}
 		}
 
@@ -146,6 +148,9 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Assert.Equal("$5,194.26", Total(d, main));
 				d.ClickCell(main, 1, 1);
 				d.TypeInGrid(main, "101");
+				Assert.Equal("$4,955.11", Total(d, main));
+				//A first check of a culture the machine does not know totals in US dollars
+				d.OnUi(main, () => ((System.Data.DataRowView)Driver.Grid(main).Table.Records[0].GetData()).Row["commissionCulture"] = "xx-XX");
 				Assert.Equal("$4,955.11", Total(d, main));
 			}
 		}

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -60,7 +62,21 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				ComboBox reasons = (ComboBox)Driver.Find(reissue, "comboBoxReasons");
 				Assert.Equal("Lost in the mail,Damaged,Wrong amount", d.On(reissue, () => string.Join(",", reasons.Items.Cast<DataRowView>().Select(v => v["descript"]))));
 				d.On(reissue, () => reasons.SelectedValue = (short)3);
-				d.Type(reissue, "textBoxAdjustment", "-6.30");
+				d.Type(reissue, "textBoxAdjustment", "6.30");
+				//The sign button keeps the check's number format on a machine whose own is another
+				d.OnUi(reissue, () =>
+				{
+					CultureInfo own = Thread.CurrentThread.CurrentCulture;
+					Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+					try
+					{
+						((Button)Driver.Find(reissue, "buttonPlusMinus")).PerformClick();
+					}
+					finally
+					{
+						Thread.CurrentThread.CurrentCulture = own;
+					}
+				});
 				d.Type(reissue, "textBoxAdjDescription", "Fee");
 				d.Click(reissue, "buttonOK");
 				Driver.Until(() => d.State(main, 1005) == "4/6/", "the reissued check");
@@ -135,8 +151,8 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 13: Finalize names the ticked countries it finalized, then none; with no country ticked
-		/// it asks for one
+		/// Job 13: Finalize names the ticked countries it finalized up to the chosen week, then none;
+		/// with no country ticked it asks for one
 		/// </summary>
 		[Fact]
 		public void FinalizeNamesTheFinalizedCountries()
@@ -144,6 +160,10 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			using (Driver d = new Driver())
 			{
 				MainForm main = d.LogOn();
+				d.On(main, () => ((ComboBox)Driver.Find(main, "comboBoxWeeks")).SelectedValue = 202);
+				d.Click(main, "buttonFinalize");
+				Assert.Contains(": Canada,finalized", d.Answer());
+				d.On(main, () => ((ComboBox)Driver.Find(main, "comboBoxWeeks")).SelectedValue = 203);
 				d.Click(main, "buttonFinalize");
 				Assert.Contains("United States,Mexico,Canada,finalized", d.Answer());
 				d.Click(main, "buttonFinalize");

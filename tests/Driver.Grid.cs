@@ -50,18 +50,18 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				string ids = "";
 				foreach (Element e in Grid(main).Table.DisplayElements)
-					if (e.Kind == DisplayElementKind.Record)
+					if (e.Kind == DisplayElementKind.Record && e.ParentTableDescriptor == Grid(main).TableDescriptor)
 						ids += (ids.Length > 0 ? " " : "") + ((RecordRow)e).ParentRecord.GetValue("comstatusID");
 				return ids;
 			});
 		}
 
 		/// <summary>
-		/// The number of the grid's display rows of this kind
+		/// The number of the grid's display rows of this kind, of the bound table or of the child tables
 		/// </summary>
-		public int CountRows(MainForm main, DisplayElementKind kind)
+		public int CountRows(MainForm main, DisplayElementKind kind, bool child = false)
 		{
-			return On(main, () => Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind).Count);
+			return On(main, () => Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind && (e.ParentTableDescriptor != Grid(main).TableDescriptor) == child).Count);
 		}
 
 		/// <summary>

@@ -315,7 +315,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				for (int i = 0; i < table.DisplayElements.Count; i++)
 				{
 					Element e = table.DisplayElements[i];
-					if (e.Kind == DisplayElementKind.Record && (int)((RecordRow)e).ParentRecord.GetValue("comstatusID") == comstatusId)
+					if (e.Kind == DisplayElementKind.Record && e.ParentTableDescriptor == Grid(main).TableDescriptor && (int)((RecordRow)e).ParentRecord.GetValue("comstatusID") == comstatusId)
 						return i;
 				}
 				return -1;

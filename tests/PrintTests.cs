@@ -18,6 +18,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 			{
 				MainForm main = d.LogOn();
 				d.GetWeek(main, 203);
+				d.Menu(main, "Expand All");
 				d.Click(main, "buttonPrint");
 				PrintForm preview = (PrintForm)d.WaitForm("PrintForm");
 				Assert.Equal(1001, d.On(preview, () => preview.FirstCheckNumber));

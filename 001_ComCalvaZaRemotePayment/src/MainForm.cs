@@ -359,7 +359,7 @@ namespace Com.CalvaZa.RemotePayment
 				gcd.AllowFilter = false;
 			}
 
-			if (checks != null && checks.Tables[0] != null && 
+			if (checks != null && checks.Tables.Count > 0 && checks.Tables[0] != null && 
 				checks.Tables[0].Rows.Count > 0)
 			{
 				this.mainGrid.DataSource = checks.Tables[0];
@@ -527,7 +527,8 @@ namespace Com.CalvaZa.RemotePayment
 
 		/// <summary>
 		/// Returns null when no records pass the filter. Otherwise it returns comstatusID for every
-		/// record display element, in display order.
+		/// record display element of the checks table (not of an expanded check's details), in
+		/// display order.
 		/// </summary>
 		public int[] GetFilteredChecks()
 		{
@@ -539,7 +540,7 @@ namespace Com.CalvaZa.RemotePayment
 				int j = 0;
 				foreach(Element de in mainGrid.Table.DisplayElements)
 				{
-					if (de.Kind == DisplayElementKind.Record)
+					if (de.Kind == DisplayElementKind.Record && de.ParentTableDescriptor == mainGrid.TableDescriptor)
 					{
 						RecordRow recordRow = (RecordRow) de;
 						Record record = recordRow.GetRecord();
@@ -1002,9 +1003,15 @@ namespace Com.CalvaZa.RemotePayment
 
 						// The whole total is formatted with the culture of the first record, so
 						// all checks are taken to share one culture, and at least one record must
-						// exist. The summary text is parsed with the current culture.
-						CultureInfo cul = new CultureInfo(this.mainGrid.Table.Records
-							[0].GetValue("commissionCulture").ToString());
+						// exist. The summary text is parsed with the current culture. A culture
+						// unknown to the system leaves the default one.
+						CultureInfo cul = null;
+						try
+						{
+							cul = new CultureInfo(this.mainGrid.Table.Records
+								[0].GetValue("commissionCulture").ToString());
+						}
+						catch{}
 				
 						Decimal curValue = 
 							Decimal.Parse(e.Style.Text);
@@ -1171,10 +1178,11 @@ namespace Com.CalvaZa.RemotePayment
 								// Builds one prefix match per column joined with AND. For
 								// {agentname: "ab"} the string "[agentname] LIKE 'ab*' AND "
 								// becomes "[agentname] LIKE 'ab*' AND" after Trim, and dropping
-								// the last 4 characters leaves "[agentname] LIKE 'ab*'".
+								// the last 4 characters leaves "[agentname] LIKE 'ab*'". A quote
+								// in the text is doubled, so it stays inside the string.
 								filterExp += 
 									string.Format("[{0}] LIKE '{1}*'" , myEnumerator.Current,
-									    saveValues[myEnumerator.Current]) + " AND ";
+									    saveValues[myEnumerator.Current].ToString().Replace("'", "''")) + " AND ";
 							}							
 							
 							filterExp = filterExp.Trim();

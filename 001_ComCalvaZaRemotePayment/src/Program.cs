@@ -446,10 +446,11 @@ namespace Com.CalvaZa.RemotePayment
 			CheckInfo[] checkInfo = null;
 			if (File.Exists(tcheckFN)) 
 			{
-				FileStream fs = File.OpenRead(tcheckFN);
-				BinaryFormatter formatter = new BinaryFormatter();
-				checkInfo = (CheckInfo[])formatter.Deserialize(fs);
-				fs.Close();
+				using (FileStream fs = File.OpenRead(tcheckFN))
+				{
+					BinaryFormatter formatter = new BinaryFormatter();
+					checkInfo = (CheckInfo[])formatter.Deserialize(fs);
+				}
 			}
 			return checkInfo;
 		}
@@ -1253,7 +1254,7 @@ namespace Com.CalvaZa.RemotePayment
 						ui.AboutRequested -= new EventHandler( ui_AboutRequested );
 						ui.VoidCheckRequested -= new CheckEventHandler( ui_VoidCheckRequested );
 						ui.ViewHistoryRequested -= new EventHandler( ui_ViewHistoryRequested );
-						ui.ResetCommissionRequested += new EventHandler( ui_ResetCommissionRequested );
+						ui.ResetCommissionRequested -= new EventHandler( ui_ResetCommissionRequested );
 						ui.ReissueRequested -= new EventHandler( ui_ReissueRequested );
 						ui.MarkVerifiedRequested -= new EventHandler( ui_MarkVerifiedRequested );
 					}
@@ -1382,7 +1383,7 @@ namespace Com.CalvaZa.RemotePayment
 				if (weekFound)
 				{
 					//Now be able to lock the periods accordingly
-					string[] finalized = service.FinalizeCommission(countries, DateTime.Now);
+					string[] finalized = service.FinalizeCommission(countries, periodEnd);
 					if (finalized != null)
 					{
 						string html = "";

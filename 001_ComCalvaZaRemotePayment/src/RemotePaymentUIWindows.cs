@@ -353,7 +353,11 @@ namespace Com.CalvaZa.RemotePayment
 		/// </summary>
 		public void ShowInput(int commissionId, CultureInfo comCulture, decimal currentAmount)
 		{
-			// show the input dialog
+			// show the input dialog; the one kept from the last call is done with
+			if (this.inputForm != null)
+			{
+				this.inputForm.Dispose();
+			}
 			this.inputForm = new InputForm(commissionId, this);
 			// The handler must be attached before ShowDialog. The culture and the current amount
 			// are set before display, so the form can format the amount when it opens.
@@ -480,6 +484,10 @@ namespace Com.CalvaZa.RemotePayment
 		/// <returns>A dialog result indicating if the dialog was canceled or accepted.</returns>
 		public DialogResult RequestCheckNumber(int defaultNumber, int min, int max)
 		{
+			if (this.checkNumberForm != null)
+			{
+				this.checkNumberForm.Dispose();
+			}
 			this.checkNumberForm = new CheckNumberForm(defaultNumber, min, max);
 			// The main form is the owner, so the dialog stays modal over it. The entered number is
 			// read later through GetCheckNumber.
@@ -745,6 +753,18 @@ namespace Com.CalvaZa.RemotePayment
 			{
 				this.splashPanel1.Dispose();
 			}
+			if (this.printForm != null && !this.printForm.Disposing)
+			{
+				this.printForm.Dispose();
+			}
+			if (this.optionsForm != null && !this.optionsForm.Disposing)
+			{
+				this.optionsForm.Dispose();
+			}
+			if (this.reissueForm != null && !this.reissueForm.Disposing)
+			{
+				this.reissueForm.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -848,10 +868,11 @@ namespace Com.CalvaZa.RemotePayment
 		public void ShowCommissionHistory(DataTable data)
 		{
 			// The history form is local and not kept, so nothing can be read from it after it
-			// closes.
+			// closes, and it is disposed then.
 			ViewHistoryForm historyForm = new ViewHistoryForm();
 			historyForm.SetDataSource(data);
 			historyForm.ShowDialog();
+			historyForm.Dispose();
 		}
 
 		/// <summary>

@@ -14,8 +14,8 @@ using Syncfusion.Windows.Forms.Grid.Grouping;
 
 namespace Syncfusion.Grouping
 {
-	/// <summary>NestedRecord is a row of an expanded record's child table.</summary>
-	public enum DisplayElementKind { None, ColumnHeader, FilterBar, Record, NestedRecord, Caption, Summary }
+	/// <summary>A row of an expanded record's child table is a Record too, of the child table.</summary>
+	public enum DisplayElementKind { None, ColumnHeader, FilterBar, Record, Caption, Summary }
 	public enum SummaryType { DoubleAggregate }
 
 	/// <summary>A display row.</summary>
@@ -24,6 +24,10 @@ namespace Syncfusion.Grouping
 		internal GridTable Table;
 		public DisplayElementKind Kind { get; internal set; }
 		public ChildTable ParentChildTable { get; internal set; }
+		public GridTableDescriptor ParentTableDescriptor { get { return Table.TableDescriptor; } }
+
+		/// <summary>A record row of the bound table, not of a child table</summary>
+		internal bool IsTopRecord { get { return Kind == DisplayElementKind.Record && ParentChildTable == null; } }
 	}
 
 	public class ChildTable
@@ -459,7 +463,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 		private Record NewRecord(DataRow row, ChildTable parent)
 		{
 			GridRecord r = new GridRecord { Row = row, Table = this, Kind = DisplayElementKind.Record };
-			r.RecordRow = new GridRecordRow { ParentRecord = r, Table = this, ParentChildTable = parent, Kind = parent == null ? DisplayElementKind.Record : DisplayElementKind.NestedRecord };
+			r.RecordRow = new GridRecordRow { ParentRecord = r, Table = this, ParentChildTable = parent, Kind = DisplayElementKind.Record };
 			r.Nested = new ChildTable { ParentNestedTable = new NestedTable { ParentRecord = r } };
 			return r;
 		}
@@ -978,7 +982,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 			Rectangle r = CellRect(row, 0);
 			g.FillRectangle(SystemBrushes.Control, r);
 			ControlPaint.DrawBorder3D(g, r, Border3DStyle.RaisedInner);
-			Record rec = el.Kind == DisplayElementKind.Record ? ((RecordRow)el).ParentRecord : null;
+			Record rec = el.IsTopRecord ? ((RecordRow)el).ParentRecord : null;
 			if (rec != null && Table.HasChildren)
 			{
 				Rectangle b = new Rectangle(r.X + (r.Width - 9) / 2, r.Y + (r.Height - 9) / 2, 8, 8);
@@ -1023,7 +1027,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 			g.DrawLine(SystemPens.ControlDark, r.Left, r.Bottom - 1, r.Right - 1, r.Bottom - 1);
 			if (row == CurrentCell.RowIndex && col == CurrentCell.ColIndex && Focused)
 				ControlPaint.DrawFocusRectangle(g, Rectangle.Inflate(r, -1, -1));
-			if (el.Kind == DisplayElementKind.NestedRecord && Measure(t) > el.Table.TableDescriptor.Columns[col - 1].Width)
+			if (el is RecordRow && !el.IsTopRecord && Measure(t) > el.Table.TableDescriptor.Columns[col - 1].Width)
 			{
 				el.Table.TableDescriptor.Columns[col - 1].Width = Measure(t);
 				grew = true;
@@ -1038,7 +1042,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 			if (!PointToRowCol(e.Location, out row, out col))
 				return;
 			Element el = Table.DisplayElements[row];
-			Record rec = el.Kind == DisplayElementKind.Record ? ((RecordRow)el).ParentRecord : null;
+			Record rec = el.IsTopRecord ? ((RecordRow)el).ParentRecord : null;
 			if (e.Button == MouseButtons.Right && rec != null && !rec.Selected)
 				Go(rec, row, col, false);
 			GridTableControlCellClickEventArgs click = new GridTableControlCellClickEventArgs { TableControl = this, Inner = new GridCellClickEventArgs { RowIndex = row, ColIndex = col, MouseEventArgs = e } };
@@ -1172,7 +1176,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 				return;
 			Element el = els[row];
 			col = Math.Max(1, Math.Min(col, el.Table.TableDescriptor.Columns.Count));
-			if (el.Kind == DisplayElementKind.Record)
+			if (el.IsTopRecord)
 			{
 				Go(((RecordRow)el).ParentRecord, row, col, false);
 				return;
@@ -1242,7 +1246,7 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 				for (int c = k == 0 ? CurrentCell.ColIndex + 1 : 1; c <= el.Table.TableDescriptor.Columns.Count; c++)
 					if (GetTableViewStyleInfo(row, c).Text.IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0)
 					{
-						if (el.Kind == DisplayElementKind.Record)
+						if (el.IsTopRecord)
 							Go(((RecordRow)el).ParentRecord, row, c, false);
 						else
 						{

@@ -46,7 +46,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				Driver.Until(() => d.FindForm("InputForm") == null, "the input dialog to close");
 				Assert.Equal("169.25 2039.46 One hundred sixty-nine and 25/100 USD / Two thousand thirty-nine and 46/100 MXN", Check(d, main, 1012));
 				int row = d.RowOf(main, 1012);
-				Assert.Equal(3, d.CountRows(main, DisplayElementKind.Record, true));
+				Assert.Equal(3, d.CountRows(main, DisplayElementKind.Record));
 				string line = "";
 				for (int col = 1; col <= 4; col++)
 					line += d.On(main, () => Driver.Grid(main).TableControl.GetTableViewStyleInfo(row + 5, col).Text) + "|";

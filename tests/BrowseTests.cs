@@ -56,10 +56,10 @@ namespace Com.CalvaZa.RemotePayment.Tests
 				d.GetWeek(main, 202);
 				d.GetWeek(main, 203);
 				d.Menu(main, "Expand All");
-				Assert.Equal(8, d.CountRows(main, DisplayElementKind.Caption, true));
-				Assert.Equal(13, d.CountRows(main, DisplayElementKind.Record, true));
+				Assert.Equal(8, d.CountRows(main, DisplayElementKind.Caption));
+				Assert.Equal(13, d.CountRows(main, DisplayElementKind.Record));
 				d.Menu(main, "Collapse All");
-				Assert.Equal(0, d.CountRows(main, DisplayElementKind.Record, true));
+				Assert.Equal(0, d.CountRows(main, DisplayElementKind.Record));
 				d.Menu(main, "Select All");
 				Assert.Equal(8, d.On(main, () => Driver.Grid(main).Table.SelectedRecords.Count));
 				d.Menu(main, "Clear Selection");

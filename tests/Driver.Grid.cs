@@ -57,11 +57,11 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// The number of the grid's display rows of this kind, of the bound table or of the child tables
+		/// The number of the display rows of this kind of the expanded checks' detail tables
 		/// </summary>
-		public int CountRows(MainForm main, DisplayElementKind kind, bool child = false)
+		public int CountRows(MainForm main, DisplayElementKind kind)
 		{
-			return On(main, () => Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind && (e.ParentTableDescriptor != Grid(main).TableDescriptor) == child).Count);
+			return On(main, () => Grid(main).Table.DisplayElements.FindAll(e => e.Kind == kind && e.ParentTableDescriptor != Grid(main).TableDescriptor).Count);
 		}
 
 		/// <summary>

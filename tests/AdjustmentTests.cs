@@ -30,7 +30,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 7: the add button of a check's details opens the input dialog; the amount (in the
+		/// The add button of a check's details opens the input dialog; the amount (in the
 		/// check's currency), description and an authorizing user's e-mail and password give the
 		/// check its new amounts and words and a new "manual adjustment" line
 		/// </summary>
@@ -56,7 +56,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 7, the input dialog's checks: OK with empty fields marks them all and keeps the
+		/// The input dialog's checks: OK with empty fields marks them all and keeps the
 		/// dialog; a zero amount is refused alone
 		/// </summary>
 		[Fact]
@@ -85,7 +85,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 7: an amount out of the check's range (-105) gives the maximum and minimum and the
+		/// An amount out of the check's range (-105) gives the maximum and minimum and the
 		/// dialog stays; a wrong authorization gives the server's message; a printed check takes
 		/// no lines
 		/// </summary>

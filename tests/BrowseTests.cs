@@ -44,7 +44,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: Expand All and Collapse All show and hide each check's detail lines (also after
+		/// Expand All and Collapse All show and hide each check's detail lines (also after
 		/// a second fetch), Select All and Clear Selection select all checks and none
 		/// </summary>
 		[Fact]
@@ -68,7 +68,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: text typed in a column's filter bar cell shows the checks whose column starts with it
+		/// Text typed in a column's filter bar cell shows the checks whose column starts with it
 		/// </summary>
 		[Fact]
 		public void FilterBarShowsTheChecksWhoseColumnStartsWithTheText()
@@ -88,7 +88,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: the filter joins the columns' texts, an emptied cell drops its column, and new
+		/// The filter joins the columns' texts, an emptied cell drops its column, and new
 		/// data starts unfiltered
 		/// </summary>
 		[Fact]
@@ -112,7 +112,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: Edit > Find... opens the find dialog; Find Next there and in the menu moves to the
+		/// Edit > Find... opens the find dialog; Find Next there and in the menu moves to the
 		/// next cell that holds the text
 		/// </summary>
 		[Fact]
@@ -136,7 +136,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: the total row sums the shown checks, formatted as currency
+		/// The total row sums the shown checks, formatted as currency
 		/// </summary>
 		[Fact]
 		public void TotalRowSumsTheShownChecks()
@@ -156,7 +156,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: checks are drawn in the colour of their state: printed green, voided yellow, on
+		/// Checks are drawn in the colour of their state: printed green, voided yellow, on
 		/// hold red, others plain
 		/// </summary>
 		[Fact]
@@ -174,7 +174,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6: amounts and detail lines in the check's own currency and culture; with local
+		/// Amounts and detail lines in the check's own currency and culture; with local
 		/// currency off, the amount in US dollars
 		/// </summary>
 		[Fact]
@@ -197,7 +197,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 6, the commands of a selected check's state: 1 reissue and mark verified, 3 void and
+		/// The commands of a selected check's state: 1 reissue and mark verified, 3 void and
 		/// reset, 6 void, 7 reset and reissue, 9 reset, others none; more checks only withdraw Void
 		/// </summary>
 		[Fact]

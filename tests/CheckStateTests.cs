@@ -11,7 +11,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class CheckStateTests
 	{
 		/// <summary>
-		/// Job 8: Void on a printed check, confirmed, makes it voided (reason 5) on the server
+		/// Void on a printed check, confirmed, makes it voided (reason 5) on the server
 		/// </summary>
 		[Fact]
 		public void VoidSendsTheCheckVoided()
@@ -29,7 +29,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 9: Reset on a check on hold, confirmed, makes it ready to print (reason 4) on the server
+		/// Reset on a check on hold, confirmed, makes it ready to print (reason 4) on the server
 		/// </summary>
 		[Fact]
 		public void ResetSendsTheCheckReady()
@@ -47,7 +47,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 10: Reissue of a voided check offers the reasons allowed for state 5; the chosen reason and
+		/// Reissue of a voided check offers the reasons allowed for state 5; the chosen reason and
 		/// adjustment give it state 4, a new amount and a new detail line, here and on the server
 		/// </summary>
 		[Fact]
@@ -89,7 +89,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 10's rule: the reissue adjustment stays within plus and minus the check's amount; Cancel
+		/// The reissue adjustment stays within plus and minus the check's amount; Cancel
 		/// sends nothing
 		/// </summary>
 		[Fact]
@@ -112,7 +112,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 11: Mark Verified on a ready check, confirmed, makes it verified on the server
+		/// Mark Verified on a ready check, confirmed, makes it verified on the server
 		/// </summary>
 		[Fact]
 		public void MarkVerifiedSendsTheCheckVerified()
@@ -129,7 +129,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 12: View History shows a check's state changes read-only, the latest first; a check
+		/// View History shows a check's state changes read-only, the latest first; a check
 		/// without any gives a message
 		/// </summary>
 		[Fact]
@@ -151,7 +151,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 13: Finalize names the ticked countries it finalized up to the chosen week, then none;
+		/// Finalize names the ticked countries it finalized up to the chosen week, then none;
 		/// with no country ticked it asks for one
 		/// </summary>
 		[Fact]
@@ -175,7 +175,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 7's rule: the add button refuses a check that is already printed
+		/// The add button refuses a check that is already printed
 		/// </summary>
 		[Fact]
 		public void NoItemIsAddedToAPrintedCheck()

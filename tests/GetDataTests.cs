@@ -22,7 +22,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 5: by week, only the checks of the ticked countries in that week come back
+		/// By week, only the checks of the ticked countries in that week come back
 		/// </summary>
 		[Fact]
 		public void ByWeekGivesTheTickedCountriesChecksOfTheWeek()
@@ -37,7 +37,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 5: by status and date range, the checks in the status whose last change is in the range
+		/// By status and date range, the checks in the status whose last change is in the range
 		/// </summary>
 		[Fact]
 		public void ByStatusAndDateRangeGivesTheChecksOfTheStatusInTheRange()
@@ -51,7 +51,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 5: no country, From after To and more than 93 days are refused with a message and
+		/// No country, From after To and more than 93 days are refused with a message and
 		/// nothing is asked of the server; 93 days are allowed
 		/// </summary>
 		[Fact]

@@ -6,7 +6,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class LogOnTests
 	{
 		/// <summary>
-		/// Job 3: a wrong password is refused and the dialog stays; the right one opens the main window
+		/// A wrong password is refused and the dialog stays; the right one opens the main window
 		/// </summary>
 		[Fact]
 		public void WrongPasswordKeepsTheDialogThenTheRightOneLogsOn()
@@ -28,7 +28,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 3: Cancel asks whether to quit; No keeps the dialog, Yes ends the program
+		/// Cancel asks whether to quit; No keeps the dialog, Yes ends the program
 		/// </summary>
 		[Fact]
 		public void CancelAsksWhetherToQuit()
@@ -47,7 +47,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 3: a user without countries is refused and the program ends
+		/// A user without countries is refused and the program ends
 		/// </summary>
 		[Fact]
 		public void AUserWithoutRightsIsRefused()

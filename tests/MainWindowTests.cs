@@ -11,7 +11,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class MainWindowTests
 	{
 		/// <summary>
-		/// Job 4: mode and currency in the status bar, the plug-in's commands in the main menu,
+		/// Mode and currency in the status bar, the plug-in's commands in the main menu,
 		/// toolbar and context menu, and printing enabled by the loaded check report
 		/// </summary>
 		[Fact]
@@ -32,7 +32,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 4 and 17: updates kept in tempcheck.dat are sent at the start, those of the other
+		/// Updates kept in tempcheck.dat are sent at the start, those of the other
 		/// mode are kept for it
 		/// </summary>
 		[Fact]
@@ -62,7 +62,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 2: options changed in the main window take effect after a restart, and say so
+		/// Options changed in the main window take effect after a restart, and say so
 		/// </summary>
 		[Fact]
 		public void OptionsChangedInTheMainWindowAskForARestart()

@@ -26,7 +26,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 21: the example plug-in's commands call back through the host: selected checks,
+		/// The example plug-in's commands call back through the host: selected checks,
 		/// eWallet balance and payment, each answer shown
 		/// </summary>
 		[Fact]
@@ -50,7 +50,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 21: the host's look-ups, reloads in three forms and eWallet account calls
+		/// The host's look-ups, reloads in three forms and eWallet account calls
 		/// </summary>
 		[Fact]
 		public void HostLooksUpReloadsAndOpensAccounts()
@@ -84,7 +84,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class OfflineTests
 	{
 		/// <summary>
-		/// Job 17: with the server gone, each change is kept in tempcheck.dat after what is there
+		/// With the server gone, each change is kept in tempcheck.dat after what is there
 		/// </summary>
 		[Fact]
 		public void ChangesAreKeptWhenTheServerIsUnreachable()

@@ -8,7 +8,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class PrintTests
 	{
 		/// <summary>
-		/// Job 14: Print shows the ready checks in the preview, one page each, from the number after the
+		/// Print shows the ready checks in the preview, one page each, from the number after the
 		/// last one used; Print Selected only the selected; with none ready a warning
 		/// </summary>
 		[Fact]
@@ -39,7 +39,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 14's rule (CloneChecks' filter): of a selection mixing states only the ready checks are
+		/// CloneChecks' filter: of a selection mixing states only the ready checks are
 		/// printed
 		/// </summary>
 		[Fact]
@@ -61,7 +61,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 15: Print in the preview, then the print dialog; the checks are numbered from the first
+		/// Print in the preview, then the print dialog; the checks are numbered from the first
 		/// number, printed, and sent when the user says all came out
 		/// </summary>
 		[Fact]
@@ -84,7 +84,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 15: when not all came out, the checks from the number the user gives on stay ready, the
+		/// When not all came out, the checks from the number the user gives on stay ready, the
 		/// others are sent printed
 		/// </summary>
 		[Fact]
@@ -110,7 +110,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 16: closing the preview without printing puts the checks back as ready, reason 9, on the
+		/// Closing the preview without printing puts the checks back as ready, reason 9, on the
 		/// server
 		/// </summary>
 		[Fact]

@@ -11,7 +11,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 	public class StartTests
 	{
 		/// <summary>
-		/// Job 1: settings are upgraded after a version change, and with no connection strings the
+		/// Settings are upgraded after a version change, and with no connection strings the
 		/// Options dialog opens before the logon; what is entered there is saved
 		/// </summary>
 		[Fact]
@@ -35,7 +35,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 1: a second instance is refused while the first runs
+		/// A second instance is refused while the first runs
 		/// </summary>
 		[Fact]
 		public void ASecondInstanceIsRefused()
@@ -53,7 +53,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 18: About shows the version
+		/// About shows the version
 		/// </summary>
 		[Fact]
 		public void AboutShowsTheVersion()
@@ -67,7 +67,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 19: exit asks first; No keeps the window, Yes ends the program and saves the settings
+		/// Exit asks first; No keeps the window, Yes ends the program and saves the settings
 		/// </summary>
 		[Fact]
 		public void ExitAsksAndSavesTheSettings()
@@ -88,7 +88,7 @@ namespace Com.CalvaZa.RemotePayment.Tests
 		}
 
 		/// <summary>
-		/// Job 20: a maintenance exception gives a warning; other errors a message with the HTML
+		/// A maintenance exception gives a warning; other errors a message with the HTML
 		/// stripped; both are logged through the embedded logging.config
 		/// </summary>
 		[Fact]

@@ -620,7 +620,7 @@ namespace Com.CalvaZa.RemotePayment
 		private void menuItemFind_Click(object sender, EventArgs e)
 		{
 			GridFindReplaceDialogSink sink = 
-				new GridFindReplaceDialogSink((GridControlBase)mainGrid.TableControl);
+				new GridFindReplaceDialogSink(mainGrid.TableControl);
 
 			Form dialog = GridFindReplaceDialog.Instance;
 			foreach (Control c in dialog.Controls)
@@ -639,8 +639,7 @@ namespace Com.CalvaZa.RemotePayment
 		private void menuItemFindNext_Click(object sender, EventArgs e)
 		{
 			// Continues the search last set up through the same shared dialog.
-			GridFindReplaceDialog fr = GridFindReplaceDialog.Instance;
-			fr.FindNext();
+			GridFindReplaceDialog.Instance.FindNext();
 		}
 
 		private void menuItemSelectAll_Click(object sender, EventArgs e)
@@ -1088,11 +1087,11 @@ namespace Com.CalvaZa.RemotePayment
 								("commissionPayStateID") != DBNull.Value)
 							{
 
-								int selectedState =
+								int payState =
 									Convert.ToInt32(this.mainGrid.Table.Records[index].GetValue
 									("commissionPayStateID"));
 
-								switch(selectedState)
+								switch(payState)
 								{
 									case 4:
 									case 5:

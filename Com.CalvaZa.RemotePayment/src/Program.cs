@@ -534,19 +534,19 @@ namespace Com.CalvaZa.RemotePayment
 							if (IReportType != null)
 							{
 								//Plugin instance the Host Interface through constructor
-								IReport rpt = (IReport)Activator.CreateInstance(DLLAssembly.GetType(type.ToString()));
+								IReport report = (IReport)Activator.CreateInstance(DLLAssembly.GetType(type.ToString()));
 								//Only collect the check reports
-								if (rpt.ReportType == "Check")
+								if (report.ReportType == "Check")
 								{
 									//Collect it in the collection
-									checkReports.Add(rpt.Id, rpt);
+									checkReports.Add(report.Id, report);
 								}
 								//Get the current check report instance
-								if (rpt.Id == Settings.Default.CheckReportId)
+								if (report.Id == Settings.Default.CheckReportId)
 								{
-									currentCheck = rpt;
+									currentCheck = report;
 								}
-								rpt = null;
+								report = null;
 							}
 							IReportType=null;
 						    
@@ -781,7 +781,7 @@ namespace Com.CalvaZa.RemotePayment
 				//Call the service to update the transaction data to the remote db
 				try
 				{
-					service.UpdateCommissionData((CheckInfo[])checkInfoList.ToArray( typeof(CheckInfo) ));
+					service.UpdateCommissionData(checkInfo);
 					ui.HideSplash();
 				}
 				catch (Exception ex)
@@ -1386,12 +1386,12 @@ namespace Com.CalvaZa.RemotePayment
 					string[] finalized = service.FinalizeCommission(countries, periodEnd);
 					if (finalized != null)
 					{
-						string html = "";
+						string finalizedNames = "";
 						for (int i=0; i<finalized.Length; i++)
 						{
-							html = html + finalized[i] + ",";
+							finalizedNames = finalizedNames + finalized[i] + ",";
 						}
-						ui.ShowMessage(html + "finalized");
+						ui.ShowMessage(finalizedNames + "finalized");
 					}
 					else
 					{
@@ -2108,7 +2108,7 @@ namespace Com.CalvaZa.RemotePayment
 		/// <summary>
 		/// Performs the inverse of Compress - constructs a dataset from bytes[] coming from the Compress procedure
 		/// </summary>
-		/// <param name="byDs">Byte array to be decompressed to a dataset</param>
+		/// <param name="bytDs">Byte array to be decompressed to a dataset</param>
 		/// <returns>DataSet</returns>
 		private DataSet DecompressDataSet(byte[] bytDs)
 		{

@@ -219,8 +219,8 @@ namespace Com.CalvaZa.RemotePayment {
         private void buttonPlusMinus_Click(object sender, EventArgs e) {
             // Parses and writes in the commission culture, so group separators and the currency
             // symbol are accepted. Text that does not parse throws FormatException.
-            decimal serviceFeeAmount = decimal.Parse(textBoxAdjustment.Text, NumberStyles.Any, curComCulture);
-            textBoxAdjustment.Text = (serviceFeeAmount * -1).ToString(curComCulture);
+            decimal adjustment = decimal.Parse(textBoxAdjustment.Text, NumberStyles.Any, curComCulture);
+            textBoxAdjustment.Text = (adjustment * -1).ToString(curComCulture);
         }
 
         private void buttonClearHistory_Click(object sender, EventArgs e) {

@@ -491,8 +491,7 @@ namespace Com.CalvaZa.RemotePayment
 			this.checkNumberForm = new CheckNumberForm(defaultNumber, min, max);
 			// The main form is the owner, so the dialog stays modal over it. The entered number is
 			// read later through GetCheckNumber.
-			DialogResult result = this.checkNumberForm.ShowDialog(this.mainForm);
-			return result;
+			return this.checkNumberForm.ShowDialog(this.mainForm);
 		}
 		
 		/// <summary>
